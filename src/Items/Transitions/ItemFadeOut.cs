@@ -1,0 +1,25 @@
+using UnityEngine;
+using DG.Tweening;
+
+namespace Items.Transitions
+{
+	public class ItemFadeOut : ItemTransition
+	{
+		[SerializeField] SpriteRenderer sprite;
+
+		[SerializeField] protected Color color;
+
+		public override void On()
+		{
+			// The flag is never reset here, so On runs at most once.
+			if (!active)
+			{
+				active = true;
+
+				sprite.DOColor(color, 1f)
+					.SetEase(Ease.InSine)
+					.OnComplete(OnComplete);
+			}
+		}
+	}
+}
