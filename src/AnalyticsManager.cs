@@ -6,15 +6,14 @@ public class AnalyticsManager : AnalyticsBase
 {
     public static void BuySuccess( Store.GoodsItem item, string currency, double price, string receipt, string signature )
 	{
-        // Amount is in hundredths and the cast truncates: a price of 0.99 gives 99, but 0.29 * 100
-        // is 28.999… and gives 28.
-        Business( currency, (int)(price * 100), "buyable", item.id, "default", receipt, signature );
+        // Amount is in hundredths, rounded: 0.29 * 100 is 28.999… and is sent as 29.
+        Business( currency, (int)System.Math.Round(price * 100), "buyable", item.id, "default", receipt, signature );
 		Design("BuySuccess", item.id );
 	}
 
     public static void BuySuccessValidated(Store.GoodsItem item, string currency, double price, string receipt, string signature)
     {
-        Business(currency, (int)(price * 100), "validated", item.id, "default", receipt, signature);
+        Business(currency, (int)System.Math.Round(price * 100), "validated", item.id, "default", receipt, signature);
         Design("BuySuccessValidated", item.id);
     }
 

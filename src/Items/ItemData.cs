@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Items
+namespace Hundred.Items
 {
 	[System.Serializable]
 	public struct ItemId

@@ -21,6 +21,9 @@ namespace Advertise.Banners
 				AdSize.Banner, 
 				AdPosition.Bottom
 			);
+			bannerView.OnAdLoaded += ( sender, args ) => onShow( this );
+			bannerView.OnAdFailedToLoad += ( sender, args ) => { error = true; onError( this ); };
+			initialized = true;
             Show();
 		}
 

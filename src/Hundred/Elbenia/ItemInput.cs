@@ -1,4 +1,4 @@
-using Hundred.Utils;
+using Utils;
 using Hundred.Items;
 using UnityEngine;
 using Vil.Components;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Hundred.Ui;
-using Elbenia.Components;
+using Vil.Components;
 
 namespace Hundred.Stages
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Elbenia.Components;
+using Vil.Components;
 
 namespace Hundred.Stages
 {

@@ -13,7 +13,7 @@ namespace Hundred.Ui
         private Text label;
 
         [SerializeField]
-        private Vil.Value value;
+        private Elbenia.Value value;
 
         private void Update()
         {

@@ -1,0 +1,9 @@
+namespace Advertise
+{
+	public enum AdKind
+	{
+		Video,
+		Apps,
+		Interstitial
+	}
+}
