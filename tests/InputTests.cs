@@ -130,6 +130,9 @@ public class InputTests
         Host.Touches(T(0, 0), T(2, 6));
         Host.Frame();
         Assert.True(b.pressed && t.pressed);
+        Host.Touches();
+        Host.Frame();
+        Assert.True(!b.pressed && t.pressed);
         Host.Touches(T(2, 6), T(3, 3));
         Host.Frame();
         Assert.False(b.pressed || t.pressed);

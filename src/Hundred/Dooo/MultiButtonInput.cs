@@ -74,7 +74,7 @@ namespace Hundred.Dooo
                 }
                 else
                 {
-                    pressed = false;
+                    pressed = pressed && toggle;
                     fingerId = -1;
                 }
             }
