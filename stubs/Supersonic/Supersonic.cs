@@ -63,8 +63,6 @@ public class SupersonicError
 
 	public int getCode() => code;
 
-	public string getDescription() => description;
-
 	public override string ToString() => code + ": " + description;
 }
 

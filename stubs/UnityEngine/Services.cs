@@ -10,8 +10,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
-
         public float orthographicSize = 5f;
 
         public float fieldOfView = 60f;
@@ -29,10 +27,10 @@ namespace UnityEngine
             }
         }
 
-        // The camera looks along +z; screen.z is the distance in front of it.
+        // An orthographic camera looking along +z; screen.z is the distance in front of it.
         public Vector3 ScreenToWorldPoint(Vector3 screen)
         {
-            var halfHeight = orthographic ? orthographicSize : screen.z * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
+            var halfHeight = orthographicSize;
             var halfWidth = halfHeight * Screen.width / Screen.height;
             var p = transform.position;
             return new Vector3(
@@ -84,34 +82,14 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
         public static int GetInt(string key, int defaultValue = 0)
         {
-            return values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+            return values.TryGetValue(key, out var v) ? v : defaultValue;
         }
 
         public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            values[key] = value;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
         {
             values[key] = value;
         }
@@ -124,10 +102,6 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             values.Clear();
-        }
-
-        public static void Save()
-        {
         }
     }
 
