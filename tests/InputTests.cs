@@ -68,13 +68,10 @@ public class InputTests
         return d;
     }
 
-    [Fact]
-    public void PhoneLockTakesTheDialledCodeAndTheLeverDeletesADigit()
+    // A level prefab whose phone lock, under the level's root, wants that code.
+    static GameObject PhoneLevel(string code)
     {
-        Build.Stage();
-        var lk = Build.Fsm("CodeLock", "Close");
-        var lc = Build.Fsm("LevelController", "onCodeLockSolved");
-        Build.Add<LockValue>("code", "705");
+        var root = new GameObject("Level " + code);
         var disk = Dial(500);
         var lever = Dial(1200);
         var lamps = new LampValueParent[3];
@@ -84,16 +81,40 @@ public class InputTests
         }
         var p = Build.Add<PhoneLockController>("disk", disk.transform, "diskInput", disk, "reset", lever.transform,
             "resetInput", lever, "display", Build.Add<LampController>("lamps", lamps));
+        foreach (var c in lamps.Concat(new Component[] { Build.Add<LockValue>("code", code), disk, lever, p, Host.Get<LampController>(p, "display") }))
+        {
+            c.transform.SetParent(root.transform);
+        }
+        return Host.Asset(root);
+    }
+
+    [Fact]
+    public void PhoneLockTakesTheDialledCodeAndTheLeverDeletesADigit()
+    {
+        var lk = Build.Fsm("CodeLock", "Close");
+        var lc = Build.Fsm("LevelController", "onCodeLockSolved");
+        var stage = Build.Add<HundredStage>("levels", new[] { new LevelItem { prefab = PhoneLevel("705") }, new LevelItem { prefab = PhoneLevel("7") } });
+        stage.Next();
+        var p = Object.FindObjectOfType<PhoneLockController>();
+        var disk = Host.Get<RotateInputUi>(p, "diskInput");
         Pull(disk, 155);
         Pull(disk, 259);
         Assert.Equal("73", p.Value());
-        Pull(lever, -90);
+        Pull(Host.Get<RotateInputUi>(p, "resetInput"), -90);
         Pull(disk, 40);
         Pull(disk, 78);
         Assert.Equal(("70", "Idle"), (p.Value(), lk.Fsm.ActiveStateName));
         Pull(disk, 208);
         Assert.Equal(("705", "Close", "onCodeLockSolved"), (p.Value(), lk.Fsm.ActiveStateName, lc.Fsm.ActiveStateName));
+        var lamps = Host.Get<LampValueParent[]>(Host.Get<LampController>(p, "display"), "lamps");
         Assert.Equal(new[] { 5f, 0, 7 }, lamps.Select(l => l.Value));
+        // The next level's lock, cloned from its prefab, keeps its dial and lever apart.
+        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("CurrentLevel", 2);
+        stage.Next();
+        Host.Frame();
+        p = Object.FindObjectOfType<PhoneLockController>();
+        Pull(Host.Get<RotateInputUi>(p, "diskInput"), 155);
+        Assert.Equal("7", p.Value());
     }
 
     [Fact]
