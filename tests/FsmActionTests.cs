@@ -102,7 +102,7 @@ public class FsmActionTests
     {
         Act(new NextLevel());
         Host.Frame();
-        Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+        Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
         PlayerPrefs.SetInt("CurrentLevel", 3);
         Act(new NextLevel());
         Host.Frame();

@@ -116,6 +116,20 @@ public class LevelTests
         Host.ButtonDown("Cancel");
         Host.Run(0.8f);
         Assert.Equal("Closed", fsm.Fsm.ActiveStateName);
+        // Back while a page swap waits to show its buttons: one click still selects once.
+        l.gameObject.SetActive(true);
+        Host.Run(0.8f);
+        l.Next();
+        Host.Run(0.1f);
+        l.Back();
+        Host.Run(0.8f);
+        l.gameObject.SetActive(true);
+        Host.Frame();
+        fsm.Fsm.AddState("again");
+        fsm.Fsm.AddTransition("onGame", "onGame", "again");
+        B(l, 0).button.onClick.Invoke();
+        Host.Run(0.8f);
+        Assert.Equal("onGame", fsm.Fsm.ActiveStateName);
     }
 
     [Fact]

@@ -73,6 +73,12 @@ public class TweenTests
         Assert.Equal("05", shown());
         Host.Run(0.15f);
         Assert.False(on());
+        // A fresh save plays level 1.
+        PlayerPrefs.DeleteAll();
+        t.gameObject.SetActive(false);
+        t.gameObject.SetActive(true);
+        Host.Run(2.6f);
+        Assert.Equal("01", shown());
     }
 
     [Fact]

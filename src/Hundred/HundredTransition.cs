@@ -90,7 +90,7 @@ namespace Hundred
 		void Activate()
 		{
 			lampController.Activate(true);
-			var level = ObscuredPrefs.GetInt("CurrentLevel");
+			var level = ObscuredPrefs.GetInt("CurrentLevel", 1);
 			lampController.Set(level < 10 ? "0" + level : level.ToString(), false);
 		}
 

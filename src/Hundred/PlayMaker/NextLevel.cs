@@ -9,9 +9,7 @@ namespace Hundred.PlayMaker
   {
     public override void OnEnter()
     {
-      // With no saved key this reads 0 and writes 1, while the other actions default to 1 and
-      // would treat level 1 as already current.
-      ObscuredPrefs.SetInt("CurrentLevel", ObscuredPrefs.GetInt("CurrentLevel") + 1);
+      ObscuredPrefs.SetInt("CurrentLevel", ObscuredPrefs.GetInt("CurrentLevel", 1) + 1);
       Finish();
     }
   }

@@ -21,15 +21,11 @@ namespace Hundred.Windows {
             // Pops in from zero scale with a small random delay so a grid of buttons does not
             // appear all at once.
             transform.DOScale( 1, 0.5f ).SetDelay( Random.Range( 0, 0.25f ) ).SetEase( Ease.OutBack );
+            button.onClick.RemoveAllListeners();
             if ( index > 0 ) {
                 // Pads to two digits: 7 becomes "07".
                 label.text = index < 10 ? "0" + index : index + "";
-                // Listeners are only removed in Hide or for non-positive indices, so calling Show
-                // twice with a positive index adds OnClick twice.
                 button.onClick.AddListener( OnClick );
-            }
-            else {
-                button.onClick.RemoveAllListeners();
             }
         }
         private void OnClick() {
