@@ -67,18 +67,24 @@ public class AdTests
     public void ShowAdFinishesAfterTheAdAndPaidAtOnce()
     {
         With<GoogleAdProvider>(AdKind.Interstitial);
-        With<SuperSonicAdProvider>(AdKind.Video);
-        var f = new GameObject("Fsm").AddComponent<PlayMakerFSM>().Fsm;
+        With<SuperSonicAdProvider>(AdKind.Video, AdKind.Apps);
+        // On an object made before the ads object, so the first state starts before AdManager's.
+        var f = main.gameObject.AddComponent<PlayMakerFSM>().Fsm;
         f.AddState("Ad").AddAction(new ShowAd()).kind = AdKind.Interstitial;
+        f.AddState("Video").AddAction(new ShowAd()).kind = AdKind.Video;
+        f.AddState("Apps").AddAction(new ShowAd()).kind = AdKind.Apps;
         var p = f.AddState("Paid").AddAction(new ShowAd());
         p.kind = AdKind.Video;
         p.paid = true;
         f.AddState("Done");
-        f.AddTransition("Ad", "FINISHED", "Paid");
+        f.AddTransition("Ad", "FINISHED", "Video");
+        f.AddTransition("Video", "FINISHED", "Apps");
+        f.AddTransition("Apps", "FINISHED", "Paid");
         f.AddTransition("Paid", "FINISHED", "Done");
         Host.Frame();
         Assert.Equal("Done", f.ActiveStateName);
-        Assert.Equal(40, Shop.Balance());
+        Assert.Equal(80, Shop.Balance());
+        Assert.Equal(1, Count("AdvertiseSuccess:Google:Interstitial"));
     }
 
     [Fact]

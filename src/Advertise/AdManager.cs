@@ -5,7 +5,8 @@ namespace Advertise
 {
 	/// <summary>
 	/// Static front for the ad providers: Show serves an ad (none for a VIP) and tells the caller
-	/// when it is done; Paid serves one whose reward is given in the currency.
+	/// when it is done (closed, rewarded or failed); Paid serves one whose reward is given in the
+	/// currency.
 	/// </summary>
 	public class AdManager : MonoBehaviour
 	{
@@ -28,7 +29,10 @@ namespace Advertise
 			return instance;
 		}
 
-		private void Start()
+		/// <summary>
+		/// Wires the providers before any Start, so a Show in the first frame finds them.
+		/// </summary>
+		private void Awake()
 		{
 			// Falls back to providers on the same GameObject when none were assigned in the
 			// inspector.
@@ -90,6 +94,7 @@ namespace Advertise
 		{
 			Store.Shop.GiveCurrency( amount );
 			AnalyticsManager.AdvertiseReward( provider.Id() + ":" + kind );
+			OnDone( provider, kind, null );
 		}
 
 		private void OnSuccess( AdProvider provider, AdKind kind, string message )
@@ -100,6 +105,7 @@ namespace Advertise
 		private void OnFail( AdProvider provider, AdKind kind, string message )
 		{
 			AnalyticsManager.AdvertiseFail( provider.Id() + ":" + kind );
+			OnDone( provider, kind, message );
 		}
 
 		private void OnDone( AdProvider provider, AdKind kind, string message )
