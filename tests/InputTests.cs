@@ -203,10 +203,11 @@ public class InputTests
     {
         var inv = Scene(Coin, Coin, Coin, Bat);
         var s = Build.Add<MultiItem>("items", new[] { Coin, Bat }, "Quantity", new[] { 2, 1 }, "Count", new[] { 0, 0 }, "removable", true);
-        inv.Select(0);
-        Click();
-        Click();
-        Click();
+        for (var i = 0; i < 3; i++)
+        {
+            inv.Select(0);
+            Click();
+        }
         inv.Select(1);
         Click();
         Click();

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Hundred;
+using Hundred.Elbenia;
 using Hundred.Items;
 using Hundred.Ui;
 using Hundred.Windows;
@@ -69,7 +70,7 @@ public class LevelTests
 
     static bool Lit(ItemVisual v)
     {
-        return Host.Get<Image>(v, "selection").gameObject.activeSelf;
+        return Host.Get<Image>(v, "selection").gameObject.activeInHierarchy;
     }
 
     [Fact]
@@ -190,7 +191,7 @@ public class LevelTests
         inv.Select(1);
         Inventory.Remove(coin);
         Assert.Equal(1, inv.Cells[0].count);
-        Assert.True(Inventory.Selected(key));
+        Assert.True(Inventory.Selected(Item.None));
         Inventory.Remove(key);
         Assert.Equal(Item.None.Uid, inv.Cells[1].item.Uid);
         Assert.True(Inventory.Selected(Item.None));
@@ -223,6 +224,26 @@ public class LevelTests
         Assert.False(s[1].gameObject.activeSelf);
         Assert.Equal(Item.None.Uid, s[1].item.Uid);
         Assert.True(s[0].gameObject.activeSelf);
+        // A holder for two coins takes one a click, the coin picked before each: the hand and the
+        // slot let go each time, and the emptied slot goes.
+        Build.Stage();
+        var c = Build.Add<Camera>();
+        c.gameObject.tag = "MainCamera";
+        c.transform.position = new Vector3(0, 0, -10);
+        var h = Build.Add<MultiItem>("items", new[] { new ItemId(0) }, "Quantity", new[] { 2 }, "Count", new[] { 0 }, "removable", true);
+        for (var i = 0; i < 2; i++)
+        {
+            inv.Select(0);
+            Assert.True(Lit(s[0]));
+            Input.mousePosition = new Vector3(960, 540, 0);
+            Host.MouseDown(0);
+            Host.Frame();
+            Host.MouseUp(0);
+            Host.Run(0.3f);
+            Assert.True(Inventory.Selected(Item.None) && !Lit(s[0]));
+        }
+        Assert.Equal(2, h.Count[0]);
+        Assert.False(s[0].gameObject.activeSelf);
     }
 
     [Fact]

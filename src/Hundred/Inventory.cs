@@ -83,7 +83,8 @@ namespace Hundred
     }
 
     /// <summary>
-    /// Takes one from the first cell holding it; a cell left empty also empties the hand.
+    /// Takes one from the first cell holding it and empties the hand, as the slots let go of the
+    /// highlight on every change.
     /// </summary>
     public static void Remove(ItemId id)
     {
@@ -99,8 +100,8 @@ namespace Hundred
       if (cell.count == 0)
       {
         cell.item = Item.None;
-        inventory.selected = Item.None;
       }
+      inventory.selected = Item.None;
       Messenger.Broadcast("Hundred.Inventory:Remove");
     }
 
