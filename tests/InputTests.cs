@@ -157,6 +157,15 @@ public class InputTests
         Host.Touches(T(2, 6), T(3, 3));
         Host.Frame();
         Assert.False(b.pressed || t.pressed);
+        // With a finger held on the button, every tap flips the toggle.
+        foreach (var (id, on) in new[] { (4, true), (5, false), (6, true) })
+        {
+            Host.Touches(T(0, 0));
+            Host.Frame();
+            Host.Touches(T(0, 0), T(id, 3));
+            Host.Frame();
+            Assert.Equal((true, on), (b.pressed, t.pressed));
+        }
     }
 
     [Fact]

@@ -48,7 +48,7 @@ namespace Hundred.Dooo
                             }
                         }
                     }
-                    else if (pressed)
+                    else
                     {
                         bool found = false;
 
