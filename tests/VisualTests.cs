@@ -126,17 +126,19 @@ public class VisualTests
     [Fact]
     public void LampRowShowsDigitsAfterSetAddBackspaceAndReset()
     {
-        var c = Row(false, true);
-        string Do(Action a)
+        // Without reverse the first digit lands on the last lamp.
+        foreach (var (reverse, shown) in new[] { (true, "42__ 4___ ____ 123_"), (false, "__24 ___4 ____ _321") })
         {
-            a();
-            Host.Run(1.5f);
-            return Shown(c);
+            var c = Row(false, reverse);
+            string Do(Action a)
+            {
+                a();
+                Host.Run(1.5f);
+                return Shown(c);
+            }
+            Assert.Equal(shown, string.Join(" ", Do(() => { c.Reset(); c.Add(4); c.Add(2); }), Do(c.Backspace), Do(c.Backspace),
+                Do(() => { c.Set(1234); c.Add(5); c.Backspace(); })));
         }
-        Assert.Equal("42__", Do(() => { c.Reset(); c.Add(4); c.Add(2); }));
-        Assert.Equal("4___", Do(c.Backspace));
-        Assert.Equal("____", Do(c.Backspace));
-        Assert.Equal("123_", Do(() => { c.Set(1234); c.Add(5); c.Backspace(); }));
     }
 
     [Fact]
@@ -149,6 +151,14 @@ public class VisualTests
         c.Set(7);
         Host.Run(1.5f);
         Assert.Equal("7000", Shown(c));
+        // A transition sets its lamps as it opens, before their Start.
+        var t = Build.Add<Hundred.HundredTransition>("lampController", Row(true, false), "machine", new GameObject().transform);
+        foreach (var n in new[] { "bulbsStand", "bulbsLeft", "bulbsRight", "background", "digitLeft", "digitRight" })
+        {
+            Host.Set(t, n, Build.Ui<Image>());
+        }
+        Host.Frame();
+        Assert.Equal("0000", Shown(Host.Get<LampController>(t, "lampController")));
     }
 
     [Fact]

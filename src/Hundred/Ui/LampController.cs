@@ -64,7 +64,7 @@ namespace Hundred.Ui
                 {
                     lamps[i].Set(digits[i]);
 
-                    if (i < size)
+                    if ((reverse ? i : count - 1 - i) < size)
                     {
                         lamps[i].UnDim();
                     }
@@ -112,9 +112,10 @@ namespace Hundred.Ui
                 }
 
                 int last = value.Length - 1;
+                int lamp = reverse ? last : lamps.Length - 1 - last;
 
-                lamps[last].Value = 0;
-                lamps[last].Dim();
+                lamps[lamp].Value = 0;
+                lamps[lamp].Dim();
 
                 this.value = value.Remove(last);
             }
@@ -170,7 +171,7 @@ namespace Hundred.Ui
                 {
                     lamps[i].Value = digits[i];
 
-                    if (i < size)
+                    if ((reverse ? i : count - 1 - i) < size)
                     {
                         lamps[i].UnDim();
                     }

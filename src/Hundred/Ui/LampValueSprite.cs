@@ -18,13 +18,17 @@ namespace Hundred.Ui
 		}		
 		
 		//Notifies the LampValueProvider of a new Sprite, which is then applied to the Lamp.
+		//Set and Color can come before Start (a controller set as its window opens), so both fetch
+		//the SpriteRenderer when it is missing.
 		public override void Set(Sprite sprite)
 		{
+		    if (this.spriteRenderer == null) this.Start();
 		    this.spriteRenderer.sprite = sprite;
 		}		
 		
 		public override void Color(Color color)
 		{
+		    if (this.spriteRenderer == null) this.Start();
 		    this.spriteRenderer.color = color;
 		}		
 		
