@@ -145,6 +145,20 @@ public class AdTests
         }
     }
 
+    // A network that has no banner to show.
+    class Empty : BannerProvider
+    {
+        public override void Initialize()
+        {
+            initialized = true;
+            Show();
+        }
+
+        public override void Show() => onUnavailable(this);
+
+        public override void Hide() { }
+    }
+
     static BannerView View(BannerProvider b) => Host.Get<BannerView>(b, "bannerView");
 
     [Fact]
@@ -167,10 +181,11 @@ public class AdTests
     }
 
     [Fact]
-    public void FailingBannerFallsBackToNext()
+    public void EmptyAndFailingBannersFallBackToNext()
     {
         var rect = Build.Ui<PixelSpace>().GetComponent<RectTransform>();
         ads.AddComponent<BannerManager>();
+        ads.AddComponent<Empty>();
         var bad = ads.AddComponent<GoogleBanner>();
         var next = ads.AddComponent<Next>();
         AdService.FailLoads = true;

@@ -117,5 +117,7 @@ namespace GoogleMobileAds.Api
 				OnAdClosed?.Invoke( this, EventArgs.Empty );
 			}
 		}
+
+		public void Destroy() => loaded = false;
 	}
 }

@@ -50,10 +50,10 @@ namespace Advertise.Banners
 					Provider.enabled = true;
 					Provider.Initialize();
 				}
-				else if( this.Provider.HasError )
+				else if( this.Provider.HasError || !this.Provider.enabled )
 				{
-					// Skip the failed provider and retry; the recursion stops once the index
-					// passes the last entry.
+					// Skip a provider that failed or had nothing to show, and retry; the recursion
+					// stops once the index passes the last entry.
 					provider++;
 					if( provider < bannerProviders.Length )
 					{
@@ -89,12 +89,15 @@ namespace Advertise.Banners
 
 		private void OnShow(BannerProvider provider)
 		{
-			// A provider other than the current one reported showing, so hide the current one and
-			// adopt the one that showed; the index stays unchanged if it is not in the list.
+			// A provider other than the current one reported showing, so hide the current one (if
+			// any) and adopt the one that showed; the index stays unchanged if it is not in the list.
 			if( provider != Provider )
 			{
-				Provider.Hide();
-				Provider.enabled = true;
+				if( Provider != null )
+				{
+					Provider.Hide();
+					Provider.enabled = true;
+				}
 				for( int i=0, c = bannerProviders.Length; i < c; i++ )
 				{
 					if( provider == bannerProviders[i] )

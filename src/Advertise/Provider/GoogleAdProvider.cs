@@ -64,8 +64,8 @@ namespace Advertise.Provider
 		}
 
 		/// <summary>
-		/// Unhook the spent ad before loading a fresh one, so the next Show has an ad and old
-		/// handlers do not fire twice.
+		/// Unhook and destroy the spent ad before loading a fresh one, so the next Show has an ad
+		/// and old handlers do not fire twice.
 		/// </summary>
 		private void OnAdClosed (object sender, EventArgs args)
 		{
@@ -74,6 +74,7 @@ namespace Advertise.Provider
 			{
 				interstitial.OnAdClosed -= OnAdClosed;
 				interstitial.OnAdFailedToLoad -= OnAdFailed;
+				interstitial.Destroy();
 				interstitial = null;
 			}
 			LoadAd();
