@@ -132,16 +132,16 @@ public class TweenTests
         f.Fsm.AddTransition("Idle", "onComplete", "A");
         f.Fsm.AddTransition("A", "onComplete", "B");
         var s = Build.Add<SpriteRenderer>();
-        var o = Build.Add<ItemFadeOut>("sprite", s, "color", Color.clear, "fsm", f);
+        var o = Build.Add<ItemFadeOut>("sprite", s, "color", Color.clear, "fsm", f, "duration", 2f);
         o.On();
-        Host.Run(0.5f);
+        Host.Run(1);
         o.On();
         Assert.InRange(s.color.a, 0.5f, 0.9f);
         Assert.Equal("Idle", f.Fsm.ActiveStateName);
-        Host.Run(0.55f);
+        Host.Run(1.1f);
         Assert.Equal(0, s.color.a);
         o.On();
-        Host.Run(1.1f);
+        Host.Run(2.2f);
         Assert.Equal("A", f.Fsm.ActiveStateName);
     }
 
@@ -158,7 +158,7 @@ public class TweenTests
     }
 
     [Fact]
-    public void DotweenCameraTweensThenFinishes()
+    public void DotweenCameraTweensThenFinishesAndStopsWithItsState()
     {
         var a = Cam(10, 1);
         Host.Run(0.5f);
@@ -168,6 +168,17 @@ public class TweenTests
         Assert.Equal(10, Size(a));
         Assert.True(a.DotweenDone.Value);
         Assert.Equal("End", a.Fsm.ActiveStateName);
+        // Entered again, it is not done; left halfway, its tween stops.
+        a.to = 5;
+        a.Fsm.AddTransition("End", "again", "Zoom");
+        a.Fsm.AddTransition("Zoom", "leave", "End");
+        a.Fsm.Event("again");
+        Assert.False(a.DotweenDone.Value);
+        Host.Run(0.5f);
+        Assert.Equal(7.5f, Size(a));
+        a.Fsm.Event("leave");
+        Host.Run(1);
+        Assert.Equal(7.5f, Size(a));
     }
 
     [Fact]

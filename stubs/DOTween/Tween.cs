@@ -37,6 +37,11 @@ namespace DG.Tweening
         /// </summary>
         internal abstract bool Render(float time);
 
+        public void Kill()
+        {
+            killed = true;
+        }
+
         internal void Tick(float deltaTime)
         {
             elapsed += deltaTime;

@@ -16,7 +16,7 @@ namespace Items.Transitions
 			{
 				active = true;
 
-				sprite.DOColor(color, 1f)
+				sprite.DOColor(color, duration)
 					.SetEase(Ease.InSine)
 					.OnComplete(OnComplete);
 			}

@@ -182,6 +182,7 @@ namespace HutongGames.PlayMaker.Actions
         TweenParams setEase;
         TweenParams setUpdate;
         TweenParams setFinal;
+        Tweener tween;
 
         // Sum debug thing - tells you if tween worked or not
         [UIHint(UIHint.Description)]
@@ -225,6 +226,7 @@ namespace HutongGames.PlayMaker.Actions
         {
             // Onenter ****************************************************
             var go = Fsm.GetOwnerDefaultTarget(gameObject);
+            DotweenDone.Value = false;
 
             // check if Finish on Exit?
             if ( loopDontFinish.Value == true )
@@ -627,16 +629,16 @@ namespace HutongGames.PlayMaker.Actions
                 case  doTweenType.farClipPlane:
                     // SetAs copies the prepared settings, including the OnComplete callback, onto
                     // the tween just created.
-                    go.GetComponent<Camera>().DOFarClipPlane(to.Value,duration.Value).SetAs(setFinal);
+                    tween = go.GetComponent<Camera>().DOFarClipPlane(to.Value,duration.Value).SetAs(setFinal);
                     break;
                 case doTweenType.fieldOfView:
-                    go.GetComponent<Camera>().DOFieldOfView(to.Value,duration.Value).SetAs(setFinal);
+                    tween = go.GetComponent<Camera>().DOFieldOfView(to.Value,duration.Value).SetAs(setFinal);
                     break;
                 case doTweenType.nearClipPlane:
-                    go.GetComponent<Camera>().DONearClipPlane(to.Value,duration.Value).SetAs(setFinal);
+                    tween = go.GetComponent<Camera>().DONearClipPlane(to.Value,duration.Value).SetAs(setFinal);
                     break;
                 case doTweenType.orthographicSize:
-                    go.GetComponent<Camera>().DOOrthoSize(to.Value,duration.Value).SetAs(setFinal);
+                    tween = go.GetComponent<Camera>().DOOrthoSize(to.Value,duration.Value).SetAs(setFinal);
                     break;
             }
             // Start Event - if not set to 'None' then it'll send event. Nice for FSMs outside of this one
@@ -654,6 +656,12 @@ namespace HutongGames.PlayMaker.Actions
             if ((DotweenDone.Value == false) && (startEvent == null) && (loopTypeSelect == 0) ) 
             {
                Debug.LogWarning (debugString);
+            }
+            // A tween still running when the state is left stops with it, unless a start event
+            // handed it on.
+            if (startEvent == null && tween != null)
+            {
+                tween.Kill();
             }
         }
 
