@@ -280,20 +280,22 @@ public class ValueTests
     }
 
     [Fact]
-    public void TrapezoidConstraintPlacesJointOnlyWithPositiveSkew()
+    public void TrapezoidConstraintPlacesJointInsideOnlyWithPositiveSkew()
     {
         var x = V(0);
         var y = V(0);
         var j = new GameObject().transform;
         var c = Build.Add<TrapezoidConstraint>("xValue", x, "yValue", y, "width", 2f, "height", 1f, "skew", 1f, "joint", j);
+        c.transform.SetParent(new GameObject { transform = { position = new Vector3(5, 0, 0) } }.transform);
+        c.transform.localPosition = new Vector3(1, 0, 0);
         Host.Frame();
-        Assert.Equal("(-1.00, 0.00, 0.00)", j.position.ToString());
+        Assert.Equal("(7.00, 0.00, 0.00)", j.position.ToString());
         x.SetValue(0.75f);
         Step(y, 0.5f);
-        Assert.Equal("(1.75, 0.50, 0.00)", j.position.ToString());
+        Assert.Equal("(7.25, 0.50, 0.00)", j.position.ToString());
         c.skew = 0;
         Step(y, 1);
-        Assert.Equal("(1.75, 0.50, 0.00)", j.position.ToString());
+        Assert.Equal("(7.25, 0.50, 0.00)", j.position.ToString());
     }
 
     [Fact]

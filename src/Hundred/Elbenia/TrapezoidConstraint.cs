@@ -41,21 +41,19 @@ namespace Hundred.Elbenia
 
         private void LateUpdate()
         {
-            Vector3 local = transform.localPosition;
-
             // Only a positive skew moves the joint; zero or negative skew leaves it where it is.
             if (skew > 0 && joint != null)
             {
                 // w is the side inset, largest at the bottom row and zero at the top, since it
                 // scales with 1 minus yValue.
                 float w = (1f - yValue.Get()) * (skew * width * 0.5f);
-                // i maps xValue 0..1 to -1..1, so the left edge is pushed right and the right edge
+                // i maps xValue 0..1 to 1..-1, so the left edge is pushed right and the right edge
                 // left.
-                float i = (xValue.Get() * 2f - 1);
+                float i = (1 - xValue.Get() * 2f);
 
-                // Example: width 2, skew 1, xValue 0, yValue 0 gives w 1, i -1, so x lands at
-                // local.x - 1 + x, one unit in from the edge.
-                joint.position = transform.position + new Vector3(local.x + w * i + x + width * xValue.Get(), local.y + yValue.Get() * height + y, local.z);
+                // Example: width 2, skew 1, xValue 0, yValue 0 gives w 1, i 1, so x lands at
+                // x + 1 from this object, one unit in from the edge.
+                joint.position = transform.position + new Vector3(w * i + x + width * xValue.Get(), yValue.Get() * height + y, 0);
             }
         }
 
@@ -74,6 +72,11 @@ namespace Hundred.Elbenia
 
             Gizmos.DrawLine(transform.parent.position + new Vector3(x + grow, y, 0), transform.parent.position + new Vector3((x + offset) - grow, y + height, 0));
             Gizmos.DrawLine(transform.parent.position + new Vector3((x + width) - grow, y, 0), transform.parent.position + new Vector3((x + width - offset) + grow, y + height, 0));
+
+            if (joint == null)
+            {
+                return;
+            }
 
             // strength shrinks the horizontal offset toward zero at the bottom, and a height of
             // zero would divide by zero.

@@ -55,9 +55,8 @@ namespace Hundred.Ui
 
             if (instantly)
             {
-                // size is taken from the argument before "-" and "." are stripped, so it can be
-                // larger than the stored digit count.
-                int size = value.Length;
+                // size is the stored digit count, after "-" and "." are stripped.
+                int size = this.value.Length;
                 List<int> digits = GetList();
 
                 for (int i = 0, count = lamps.Length; i < count; i++)

@@ -88,9 +88,9 @@ namespace Hundred.Visual {
         }
         private void OnDrawGizmosSelected() {
             Vector3 p0 = this.transform.localPosition;
-            Vector3 p1 = p0 + new Vector3( 0, -height, 0 );
-            // localPosition is added to p0 again here, so the gizmos sit at twice the local
-            // position and run downward, while the mesh runs upward.
+            Vector3 p1 = p0 + new Vector3( 0, height, 0 );
+            // localPosition is added to p0 again here, as the mesh's vertices carry it too, so the
+            // gizmos run upward along the mesh.
             Gizmos.DrawWireCube( this.transform.localPosition + p0, new Vector3( 1, 1, 1 ) );
             Gizmos.DrawWireCube( this.transform.localPosition + p1, new Vector3( 1, 1, 1 ) );
             Gizmos.DrawLine( this.transform.localPosition + p0, this.transform.localPosition + p1 );

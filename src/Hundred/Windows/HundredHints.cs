@@ -43,7 +43,7 @@ namespace Hundred.Windows {
             return level.name + "." + level.version;
         }
         public void BuyHint(int index) {
-            Store.Shop.Buy(Store.Goods.Get(HundredConst.HintsNames[index]), OnBuy);
+            Store.Shop.Buy(Store.Goods.Get(HundredConst.HintsNames[index].ToLower()), OnBuy);
         }
         void OnBuy(Store.GoodsItem item) {
             int index = Store.Goods.list.IndexOf(item);

@@ -18,13 +18,13 @@ namespace Hundred.Windows {
 		
 		/// <summary>
 		/// Recursively fades this rect and every child with a MaskableGraphic, all starting at the
-		/// same time; each tween uses fadeIn, even when hiding.
+		/// same time; a fade to a lower alpha uses fadeOut, any other fadeIn.
 		/// </summary>
 		private void Colorize(Sequence sequence, float time, RectTransform rect, Color from, Color to) {
 			var graphic = rect.GetComponent<MaskableGraphic>();
 			if (graphic != null) {
 				graphic.color = from;
-				sequence.Insert(time, graphic.DOColor(to, fadeIn).SetEase(Ease.InSine));
+				sequence.Insert(time, graphic.DOColor(to, to.a < from.a ? fadeOut : fadeIn).SetEase(Ease.InSine));
 			}
 			
 			for(var i = 0; i < rect.childCount; i++) {

@@ -41,9 +41,9 @@ namespace Hundred.Elbenia.Action
                         target.SetActive(true);
                         break;
                     case SwitchType.SWITCH:
-                        // SWITCH reads activeInHierarchy, so a target hidden by an inactive parent
-                        // is set active rather than toggled off.
-                        target.SetActive(!target.activeInHierarchy);
+                        // SWITCH reads activeSelf, so a target hidden by an inactive parent is
+                        // still toggled.
+                        target.SetActive(!target.activeSelf);
                         break;
                 }
             }
