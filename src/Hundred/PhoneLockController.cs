@@ -45,11 +45,11 @@ namespace Hundred
         // The clamp keeps the dial below 320 degrees (0.88889 × 360).
         signal = Mathf.Clamp(diskInput.GetValue(), 0, 0.88889f);
         // The first digit starts 65 degrees in and each digit takes 26 degrees; e.g. signal 0.5
-        // gives 180°, temp 4.42, digit (10-4)%10 = 6.
-        var temp = (signal * 360 - 65) / 26;
-        if (temp > 0)
+        // gives 180°, slot 4.42, digit (10-4)%10 = 6.
+        var slot = (signal * 360 - 65) / 26;
+        if (slot > 0)
         {
-          value = (10 - Mathf.FloorToInt(temp)) % 10;
+          value = (10 - Mathf.FloorToInt(slot)) % 10;
         }
         else
         {

@@ -24,7 +24,7 @@ namespace Hundred.Dooo
         /// <summary>
         /// Degrees to value.
         /// </summary>
-        protected float de = 1f / 360f;
+        protected float perDegree = 1f / 360f;
 
         private void Update()
         {
@@ -57,7 +57,7 @@ namespace Hundred.Dooo
                         // previous is the angle change since the last frame.
                         previous = Utils.MathUtil.GetAngle(angle, direction);
                         angle += previous;
-                        turn += previous * de;
+                        turn += previous * perDegree;
                     }
                 }
                 else

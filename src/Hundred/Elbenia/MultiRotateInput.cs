@@ -51,10 +51,10 @@ namespace Hundred.Elbenia
                                 found = true;
                                 pointer = touch.position;
                                 // CalculateMulti stores the angle change since the last frame in
-                                // previous, which then advances angle and scales turn by de.
+                                // previous, which then advances angle and scales turn by perDegree.
                                 CalculateMulti();
                                 angle += previous;
-                                turn += previous * de;
+                                turn += previous * perDegree;
                                 previous += 0.01f;
                             }
                         }

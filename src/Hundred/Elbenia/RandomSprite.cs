@@ -23,12 +23,12 @@ namespace Hundred.Elbenia {
         /// </summary>
         int GetIndex() {
             if (random) {
-                var tmp = Random.Range(0, sprites.Length);
+                var index = Random.Range(0, sprites.Length);
                 // Length check keeps a single sprite from looping forever.
-                while (tmp == current && sprites.Length > 1) {
-                    tmp = Random.Range(0, sprites.Length);
+                while (index == current && sprites.Length > 1) {
+                    index = Random.Range(0, sprites.Length);
                 }
-                current = tmp;
+                current = index;
             }
             else {
                 current = (current + 1) % sprites.Length;

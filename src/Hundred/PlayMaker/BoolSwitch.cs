@@ -24,7 +24,7 @@ namespace Hundred.PlayMaker
 
     public override void OnEnter()
     {
-      DoIntSwitch();
+      DoBoolSwitch();
 
       // With everyFrame set, the action stays active and re-checks on every OnUpdate.
       if (!everyFrame)
@@ -35,13 +35,13 @@ namespace Hundred.PlayMaker
 
     public override void OnUpdate()
     {
-      DoIntSwitch();
+      DoBoolSwitch();
     }
 
     /// <summary>
-    /// Despite its name this compares bools, and only the first matching entry sends its event.
+    /// Only the first matching entry sends its event.
     /// </summary>
-    void DoIntSwitch()
+    void DoBoolSwitch()
     {
       if (boolVariable.IsNone)
       {

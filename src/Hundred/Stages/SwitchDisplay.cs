@@ -32,14 +32,14 @@ namespace Hundred.Stages
       current = 0;
       // Each input owns one bit (1, 2, 4, …), so with awaits 53 = 110101b inputs 0, 2, 4 and 5
       // must be in range.
-      var and = 1;
+      var bit = 1;
       for (int i = 0, m = inputs.Length; i < m; i++)
       {
         if (threshold.In(this.inputs[i].Get()))
         {
-          current |= and;
+          current |= bit;
         }
-        and += and;
+        bit += bit;
       }
       // The number is zero-padded to two digits, e.g. 5 shows as "05".
       controller.Set(current < 10 ? "0" + current : current + string.Empty);

@@ -30,12 +30,12 @@ namespace Hundred.Stages
       // Stops counting once count is reached, so the output never goes above 1.
       if (current >= this.count) return;
 
-      var temp = this.input.Get();
+      var value = this.input.Get();
       // Only a crossing of the threshold is counted, and only on the way into the range.
-      if (this.threshold.In(temp) != this.threshold.In(this.previous))
+      if (this.threshold.In(value) != this.threshold.In(this.previous))
       {
-        this.previous = temp;
-        if (this.threshold.In(temp)) this.current++;
+        this.previous = value;
+        if (this.threshold.In(value)) this.current++;
       }
     }
   }

@@ -36,16 +36,16 @@ namespace Hundred.Tasks
     public void Animate()
     {
       animate = false;
-      var sequnce = DOTween.Sequence();
+      var sequence = DOTween.Sequence();
       var point = 0f;
       for (int i = 0, m = code.Length; i < m; i++)
       {
         // Every character must be a digit that is below the length of both glows and colors.
         var value = int.Parse(code[i].ToString());
-        sequnce.Insert(point, this.glows[value].DOColor(this.colors[value], fade).SetEase(Ease.InSine));
-        var temp = this.colors[value];
-        temp.a = 0f;
-        sequnce.Insert(point + fade, this.glows[value].DOColor(temp, fade).SetEase(Ease.InSine));
+        sequence.Insert(point, this.glows[value].DOColor(this.colors[value], fade).SetEase(Ease.InSine));
+        var faded = this.colors[value];
+        faded.a = 0f;
+        sequence.Insert(point + fade, this.glows[value].DOColor(faded, fade).SetEase(Ease.InSine));
         point += fade * 2 + delay;
       }      
     }

@@ -12,17 +12,17 @@ namespace Hundred.Ui
 
     private void Update()
     {
-      var temp = value.GetValue();
+      var amount = value.GetValue();
       // A negative value fills the image counter-clockwise by its magnitude.
-      if (temp < 0)
+      if (amount < 0)
       {
         image.fillClockwise = false;
-        image.fillAmount = -temp;
+        image.fillAmount = -amount;
       }
       else
       {
         image.fillClockwise = true;
-        image.fillAmount = temp;
+        image.fillAmount = amount;
       }
     }
   }

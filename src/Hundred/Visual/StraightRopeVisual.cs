@@ -8,7 +8,7 @@ namespace Hundred.Visual {
         /// <summary>
         /// Last height the mesh was built with; Update rebuilds only when height differs from it.
         /// </summary>
-        [HideInInspector] private float Height;
+        [HideInInspector] private float builtHeight;
         [SerializeField] private float width;
         private MeshRenderer meshRenderer;
         private MeshFilter meshFilter;
@@ -82,8 +82,8 @@ namespace Hundred.Visual {
         void Update()
         {
             // Rebuilds only when height has changed since the last frame.
-            bool changed = height != Height;
-            Height = height;
+            bool changed = height != builtHeight;
+            builtHeight = height;
             if (changed) DrawMesh();
         }
         private void OnDrawGizmosSelected() {

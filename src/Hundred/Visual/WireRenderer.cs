@@ -42,13 +42,13 @@ namespace Hundred.Visual {
             colors.Clear();
             triangles.Clear();
             float length = 7;
-            float fronted = -length * 0.5f;
+            float start = -length * 0.5f;
             float center = -1;
-            float strech = 1;
+            float stretch = 1;
             float sections = 8;
 
-            vertices.Add(new Vector3(fronted, center, 0));
-            vertices.Add(new Vector3(fronted, center + strech, 0));
+            vertices.Add(new Vector3(start, center, 0));
+            vertices.Add(new Vector3(start, center + stretch, 0));
             float parts = 5 * sections;
             // 7 / 40 = 0.175 units per column.
             float step = length / parts;
@@ -69,8 +69,8 @@ namespace Hundred.Visual {
                 arg = Mathf.PI * (i / (float)count);
 
                 vertices.Add(new Vector3(
-                    fronted + i * step,
-                    center + strech * (i % 2) + Mathf.Sin(arg) * mul,
+                    start + i * step,
+                    center + stretch * (i % 2) + Mathf.Sin(arg) * mul,
                     0
                 ));
                 uvs.Add(new Vector2(delay + i * step + Mathf.Cos(arg), (i % 2)));
@@ -90,9 +90,9 @@ namespace Hundred.Visual {
 
             // last vertices
 
-            vertices.Add(new Vector3(fronted + length, center + strech * (vertices.Count % 2), 0));
+            vertices.Add(new Vector3(start + length, center + stretch * (vertices.Count % 2), 0));
             // Count rose by one from the add above, so the end pair is split across the two rows.
-            vertices.Add(new Vector3(fronted + length, center + strech * (vertices.Count % 2), 0));
+            vertices.Add(new Vector3(start + length, center + stretch * (vertices.Count % 2), 0));
             uvs.Add(new Vector2(delay + parts * step - 1, 0));
             uvs.Add(new Vector2(delay + parts * step - 1, 1));
             colors.Add(Color.HSVToRGB(1, 1, 1));
