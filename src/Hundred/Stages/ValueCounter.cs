@@ -18,7 +18,7 @@ namespace Hundred.Stages
     public override float GetValue()
     {
       // A count of 0 divides by zero.
-      return (float)this.current / (float)this.count;
+      return (float)this.current / this.count;
     }
 
     public override void SetValue(float value)

@@ -66,7 +66,7 @@ namespace Hundred.Visual{
             // triangle with the two before it.
             for (int i = 2, count = (int)parts; i < count; i++) {
                 // vertex
-                arg = Mathf.PI * ( (float)i / (float)count );
+                arg = Mathf.PI * ( i / (float)count );
 
                 vertices.Add(new Vector3(
                     start + i * step,
@@ -74,7 +74,7 @@ namespace Hundred.Visual{
                     0
                 ));
                 uvs.Add(new Vector2(delay + i * step + Mathf.Cos( arg ), (i % 2)));
-                colors.Add(Color.HSVToRGB((float)i / parts, 1, 1));
+                colors.Add(Color.HSVToRGB(i / parts, 1, 1));
 
                 // triangle
                 if (i % 2 == 0) {

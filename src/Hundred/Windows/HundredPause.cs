@@ -2,7 +2,6 @@ namespace Hundred.Windows {
 	using UnityEngine;
 	using Advertise;
 	using Store;
-	using PlayMaker = HutongGames.PlayMaker.FsmEvent;
 	
 	/// <summary>
 	/// Pause screen; every action is reported to analytics before it runs.
